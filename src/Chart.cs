@@ -27,13 +27,6 @@ namespace PelmeNia
         }
     }
 
-    public enum ChartType
-    {
-        Chart_None,
-        Chart_Pie,
-        Chart_Pillar
-    }
-
     public class Chart :UserControl
     {
         protected CheckBox m_chkValue;
