@@ -100,6 +100,7 @@ namespace PelmeNia
 
         public void SetDataSubCount(int nCount, int nSubCount)
         {
+            Array.Resize(ref m_pData, nCount);
             m_nSubCount = nSubCount;
         }
 
@@ -124,6 +125,7 @@ namespace PelmeNia
 
                 m_listDataType.Items.Add(item);
             }
+            ChartSizeChanged();
         }
 
         /// <summary>
@@ -152,6 +154,7 @@ namespace PelmeNia
                 if (m_Chart != null)
                 {
                     m_Chart.SetData(m_pData, m_nSubCount);
+                    SetChart(m_Chart);
                 }
                 else
                 {
