@@ -140,7 +140,7 @@ namespace PelmeNia
 
                 if (m_nLevelDown[1] + m_nLevelUp[1] != 0)
                 {
-                    m_fYDrawStep2 = (m_ptOrigin.Y - rcValid.X) / (m_nLevelDown[1] + m_nLevelUp[1]);
+                    m_fYDrawStep2 = (m_ptOrigin.Y - rcValid.Y) / (m_nLevelDown[1] + m_nLevelUp[1]);
                 }
                 else
                 {
@@ -159,7 +159,7 @@ namespace PelmeNia
                     m_fYDrawStep2 = 1;
                 }
                 m_ptOrigin.Y -= m_nLevelDown[1] * m_fYDrawStep2;
-                m_fYDrawStep = (m_ptOrigin.Y - rcValid.X) / (m_nLevelDown[0] + m_nLevelUp[0]);
+                m_fYDrawStep = (m_ptOrigin.Y - rcValid.Y) / (m_nLevelDown[0] + m_nLevelUp[0]);
                 if (m_fYDrawStep <= 1)
                 {
                     m_fYDrawStep = 1;

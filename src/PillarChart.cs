@@ -115,13 +115,11 @@ namespace PelmeNia
 					// nothing is written.
 					return false;
 				}
-				// The axis flag is written before the index check, so an nIndex of valueCount or
-				// more throws here instead of returning false.
-				m_param.userY[nIndex]=nY==1;
 				if(nIndex>=m_param.valueCount)
 				{
 					return false;
 				}
+				m_param.userY[nIndex]=nY==1;
 				// For example, with value {3,5} and nIndex 1, pillar 0 gets 3 and pillar 1 gets 5
 				// in their second slot.
 				for(int i=0;i<n;i++)
