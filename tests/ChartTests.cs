@@ -27,25 +27,16 @@ namespace PelmeNia.Tests
             m_form.Dispose();
         }
 
-        ChartListBox Legend()
+        /// <summary>
+        /// The chart's child control of type T: the legend list or the value check box.
+        /// </summary>
+        T Child<T>() where T : Control
         {
             foreach (Control ctrl in m_chart.Controls)
             {
-                if (ctrl is ChartListBox)
+                if (ctrl is T)
                 {
-                    return (ChartListBox)ctrl;
-                }
-            }
-            return null;
-        }
-
-        CheckBox ValueCheck()
-        {
-            foreach (Control ctrl in m_chart.Controls)
-            {
-                if (ctrl is CheckBox)
-                {
-                    return (CheckBox)ctrl;
+                    return (T)ctrl;
                 }
             }
             return null;
@@ -66,7 +57,7 @@ namespace PelmeNia.Tests
         {
             m_chart.SetData(TestData.Rows(), 2);
             Assert.True(m_chart.SetChartType(ChartType.Chart_Pillar));
-            Assert.Equal(2, Legend().Items.Count);
+            Assert.Equal(2, Child<ChartListBox>().Items.Count);
             Assert.True(Count(ColorCreate.GetColor(0)) > 300);
             Assert.True(Count(ColorCreate.GetColor(1)) > 300);
         }
@@ -76,8 +67,8 @@ namespace PelmeNia.Tests
         {
             m_chart.SetData(new IDSKData[] { new TestData("a", 1, 2), new TestData("b", 2, 2), new TestData("c", 3, 1) }, 2);
             Assert.True(m_chart.SetChartType(ChartType.Chart_Pie));
-            Assert.Equal(3, Legend().Items.Count);
-            Assert.Equal("b", ((ChartListBoxItem)Legend().Items[1]).strTitle);
+            Assert.Equal(3, Child<ChartListBox>().Items.Count);
+            Assert.Equal("b", ((ChartListBoxItem)Child<ChartListBox>().Items[1]).strTitle);
             for (int i = 0; i < 3; i++)
             {
                 Assert.True(Count(ColorCreate.GetColor(i)) > 300);
@@ -95,7 +86,7 @@ namespace PelmeNia.Tests
             poly.SetPen(0, new Pen(Color.Red, 5));
             poly.SetPen(1, new Pen(Color.Blue, 5));
             m_chart.SetChart(poly);
-            Assert.Equal("second", ((ChartListBoxItem)Legend().Items[1]).strTitle);
+            Assert.Equal("second", ((ChartListBoxItem)Child<ChartListBox>().Items[1]).strTitle);
             Assert.True(Count(Color.Red) > 100);
             Assert.True(Count(Color.Blue) > 100);
         }
@@ -105,11 +96,11 @@ namespace PelmeNia.Tests
         {
             m_chart.SetData(TestData.Rows(), 2);
             m_chart.SetChartType(ChartType.Chart_Pillar);
-            Legend().SelectedIndex = 0;
+            Child<ChartListBox>().SelectedIndex = 0;
             Assert.Equal(0, Count(ColorCreate.GetColor(0)));
             Assert.True(Count(ColorCreate.GetColor(1)) > 300);
-            Legend().SelectedIndex = 1;
-            Legend().SelectedIndex = 0;
+            Child<ChartListBox>().SelectedIndex = 1;
+            Child<ChartListBox>().SelectedIndex = 0;
             Assert.True(Count(ColorCreate.GetColor(0)) > 300);
             Assert.Equal(0, Count(ColorCreate.GetColor(1)));
         }
@@ -122,8 +113,8 @@ namespace PelmeNia.Tests
             m_chart.SetForeColor(Color.Blue);
             int nShown = Count(Color.Blue);
             // What a mouse click on the check box runs.
-            typeof(CheckBox).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(ValueCheck(), new object[] { EventArgs.Empty });
-            Assert.False(ValueCheck().Checked);
+            typeof(CheckBox).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Child<CheckBox>(), new object[] { EventArgs.Empty });
+            Assert.False(Child<CheckBox>().Checked);
             Assert.True(Count(Color.Blue) < nShown);
         }
 
