@@ -243,6 +243,8 @@ namespace PelmeNia
             }
 
             e.Graphics.DrawImage(img, 0, 0);
+            g.Dispose();
+            img.Dispose();
         }
 
 

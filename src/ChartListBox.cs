@@ -82,7 +82,9 @@ namespace PelmeNia
                 g.FillRectangle(Brushes.White, bounds);
             }
 
-            g.DrawString(item.strTitle, e.Font, new SolidBrush(e.ForeColor), bounds, m_stringFormat);
+            Brush bshText = new SolidBrush(e.ForeColor);
+            g.DrawString(item.strTitle, e.Font, bshText, bounds, m_stringFormat);
+            bshText.Dispose();
         }
     }
     public class ColorCreate

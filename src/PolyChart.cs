@@ -209,6 +209,7 @@ namespace PelmeNia
                 g.RotateTransform(-45);
                 g.TranslateTransform(-m_ptItems[0][i].X, -m_ptOrigin.Y);
             }
+            sf.Dispose();
         }
 
 
