@@ -80,7 +80,7 @@ namespace PelmeNia
             float fLevel = 0f;
             for (int i = 0; i < MAX_Y; i++)
             {
-                if (m_fMin[i] < 0f)
+                if (m_fMin[i] < origin[i])
                 {
                     // Levels below the origin are rounded up so the minimum fits: origin 0, min
                     // -25, step 10 gives 3.
@@ -127,9 +127,9 @@ namespace PelmeNia
             //高度调整
             if (m_nLevelDown[0] >= m_nLevelDown[1])
             {
-                // Integer division; if both level counts are zero this throws
-                // DivideByZeroException.
-                m_fYDrawStep = rcValid.Height / (m_nLevelDown[0] + m_nLevelUp[0]);
+                // An axis with no levels (all values at the origin) takes the whole height as
+                // one level.
+                m_fYDrawStep = rcValid.Height / Math.Max(1, m_nLevelDown[0] + m_nLevelUp[0]);
                 if (m_fYDrawStep <= 1)
                 {
                     m_fYDrawStep = 1;
@@ -159,7 +159,7 @@ namespace PelmeNia
                     m_fYDrawStep2 = 1;
                 }
                 m_ptOrigin.Y -= m_nLevelDown[1] * m_fYDrawStep2;
-                m_fYDrawStep = (m_ptOrigin.Y - rcValid.Y) / (m_nLevelDown[0] + m_nLevelUp[0]);
+                m_fYDrawStep = (m_ptOrigin.Y - rcValid.Y) / Math.Max(1, m_nLevelDown[0] + m_nLevelUp[0]);
                 if (m_fYDrawStep <= 1)
                 {
                     m_fYDrawStep = 1;
@@ -301,7 +301,7 @@ namespace PelmeNia
             for (float i = m_ptOrigin.Y + m_fYDrawStep; m_fYDrawStep != 0 && i <= fCut; i += m_fYDrawStep)
             {
                 g.DrawLine(p.pen, m_ptOrigin.X, i, m_ptOrigin.X - 8, i);
-                g.DrawString(num.ToString(), p.fontText, p.bshText, m_ptOrigin.X, i);
+                g.DrawString(num.ToString(), p.fontText, p.bshText, m_rcDraw.X, i);
                 num -= m_fStep[0];
             }
             if (m_nLevelDown[1] + m_nLevelUp[1] != 0)

@@ -41,13 +41,14 @@ namespace PelmeNia
 		}
 
 		/// <summary>
-		/// Reallocates the per-series arrays, which clears axis flags and origins set earlier.
+		/// Reallocates the per-series arrays and the two axes' origins, which clears axis flags and
+		/// origins set earlier.
 		/// </summary>
 		public virtual void ChangeCount(int nCount)
 		{
 			valueCount=nCount;
 			userY = new bool[nCount];
-			origin = new float[nCount];
+			origin = new float[2];
 		}
 
 	}

@@ -201,7 +201,7 @@ namespace PelmeNia
     
             Rectangle rc = m_rcDraw;
             // Title sits directly under the circle, not under m_rcDraw.
-            rc.Offset(0, m_rcEillpse.Height);
+            rc.Y = m_rcEillpse.Bottom;
             rc.Height = TEXT_HEIGHT;
             sf.Alignment = StringAlignment.Center;
             g.DrawString(strTitle, p.fontText, p.bshText, rc, sf);
@@ -213,7 +213,7 @@ namespace PelmeNia
         public void DrawChart(ref Graphics g, Font font, Pen pen, Brush bsh)
         {
             float start = 0;
-            g.DrawEllipse(Pens.Black, m_rcDraw);
+            g.DrawEllipse(Pens.Black, m_rcEillpse);
 
             PieItem item;
 
@@ -224,7 +224,7 @@ namespace PelmeNia
             for (int i = 0; i < nCount; i++)
             {
                 item = m_Pies[i];
-                item.Draw(ref g, m_rcDraw, font, bsh, start, pen);
+                item.Draw(ref g, m_rcEillpse, font, bsh, start, pen);
                 start += item.fAngle;
             }
 

@@ -265,13 +265,13 @@ namespace PelmeNia
                 {
                     if (m_param.userY[j])
                     {
-                        // Heights use the absolute value, so a value below the origin gets a
+                        // Heights are the distance from the axis origin, so a value below it gets a
                         // positive height and Pillar.Draw places it under the axis.
-                        pillar.fHeight[j] = Math.Abs(pillar.fValues[j]) * m_fYDrawStep2 / m_fStep[1];
+                        pillar.fHeight[j] = Math.Abs(pillar.fValues[j] - m_param.origin[1]) * m_fYDrawStep2 / m_fStep[1];
                     }
                     else
                     {
-                        pillar.fHeight[j] = Math.Abs(pillar.fValues[j]) * m_fYDrawStep / m_fStep[0];
+                        pillar.fHeight[j] = Math.Abs(pillar.fValues[j] - m_param.origin[0]) * m_fYDrawStep / m_fStep[0];
                     }
                 }
                 cur += p.pillarWidth * m_param.valueCount + m_fXEdge;

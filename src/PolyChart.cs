@@ -81,6 +81,10 @@ namespace PelmeNia
 				m_strTitles = new string[n];
 				m_param.ChangeCount(n);
 			}
+			else if(n>m_strTitles.Length)
+			{
+				return false;
+			}
 			for(int i=0;i<n;i++)
 			{
 				m_strTitles[i] = value[i];
@@ -95,7 +99,7 @@ namespace PelmeNia
         /// <param name="rcDraw">区域</param>
         public override void ChangeDrawSize(System.Drawing.Rectangle rcDraw)
         {
-            if (m_strTitles == null)
+            if (m_strTitles == null || m_ptItems == null)
             {
                 return;
             }
@@ -126,8 +130,6 @@ namespace PelmeNia
             {
 				for (int j = 0; j < m_param.valueCount; j++)
                 {
-					// Needs m_ptItems and m_fValues from SetData; setting only titles through
-					// SePolyString leaves them null.
 					m_ptItems[j][i].X = cur;
 					if(m_param.userY[j])
 					{
@@ -139,7 +141,7 @@ namespace PelmeNia
 						fStep=m_fYDrawStep;
 						nyIndex=0;
 					}
-					fResult=Math.Abs(m_fValues[j][i])*fStep/m_fStep[nyIndex];
+					fResult=Math.Abs(m_fValues[j][i]-m_param.origin[nyIndex])*fStep/m_fStep[nyIndex];
 					// The value is compared with the origin chosen by the axis index, origin[0] or
 					// origin[1], not with the origin of series j.
 					if(m_fValues[j][i]<m_param.origin[nyIndex])

@@ -60,6 +60,11 @@ namespace PelmeNia.Tests
             Assert.Equal(2, Child<ChartListBox>().Items.Count);
             Assert.True(Count(ColorCreate.GetColor(0)) > 300);
             Assert.True(Count(ColorCreate.GetColor(1)) > 300);
+
+            // One series, its rows all zero: the axis has no levels.
+            m_chart.SetData(new IDSKData[] { new TestData("a", 0), new TestData("b", 0) }, 1);
+            Assert.True(m_chart.SetChartType(ChartType.Chart_Pillar));
+            Assert.True(Count(Color.Black) > 0);
         }
 
         [Fact]

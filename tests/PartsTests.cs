@@ -70,6 +70,26 @@ namespace PelmeNia.Tests
             chart.DrawChart(ref g, Param(2));
             Assert.True(Draw.Count(bmp, Color.Red) > 50);
             Assert.True(Draw.Count(bmp, ColorCreate.GetColor(0)) > 50);
+
+            // More titles than categories are refused.
+            Assert.False(chart.SePolyString(new string[] { "a", "b", "c", "d" }));
+
+            // With the origin at 100 the points rise and hang from it, inside the area.
+            chart.SetData(new IDSKData[] { new TestData("a", 150, 120), new TestData("b", 50, 110), new TestData("c", 200, 130) }, 2);
+            chart.SetOrigin(0, 100);
+            chart.SetPen(0, new Pen(Color.Red, 3));
+            Rectangle rc = new Rectangle(10, 10, 380, 200);
+            chart.ChangeDrawSize(rc);
+            g.Clear(Color.White);
+            chart.DrawChart(ref g, Param(2));
+            int nRed = Draw.Count(bmp, Color.Red);
+            Assert.True(nRed > 300);
+            Assert.Equal(nRed, Draw.Count(bmp, Color.Red, rc));
+
+            // Titles alone give nothing to lay out.
+            PolyChart titled = new PolyChart();
+            titled.SePolyString(new string[] { "a", "b" });
+            titled.ChangeDrawSize(rc);
         }
 
         [Fact]
