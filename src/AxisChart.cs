@@ -71,7 +71,7 @@ namespace PelmeNia
             {
                 return m_fStep[nY];
             }
-            return (float)0.0;
+            return 0;
         }
 
         public void GetLevels(ref int[] nLevelUp, ref int[] nLevelDown, ref float[] origin)

@@ -63,11 +63,9 @@ namespace PelmeNia
             g.FillRectangle(item.bsh, bounds);
             bounds.Offset(bounds.Height + 2, 0);
 
-           Rectangle rcBack = e.Bounds;
-
             // Text area width is the row width less one row height and the 2 pixel gap; the tick
             // offset is not subtracted, so the text area can reach past the row's right edge.
-            bounds.Width = rcBack.Width - e.Bounds.Height - 2;
+            bounds.Width = e.Bounds.Width - e.Bounds.Height - 2;
 
           
             bool bSel = (e.State & DrawItemState.Selected) == DrawItemState.Selected;

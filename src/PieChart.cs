@@ -20,7 +20,6 @@ namespace PelmeNia
             // The bottom TEXT_HEIGHT pixels are kept for the title below the pie.
             m_rcDraw.Height -= TEXT_HEIGHT;
 
-            int nCount = m_Pies.Length;
             float start = 0;
             double fAng, fCos, fSin;
 
@@ -103,9 +102,7 @@ namespace PelmeNia
         }
         public bool SetPieItem(int nIndex, float value, string title)
         {
-            Brush bshPie = new SolidBrush(ColorCreate.GetColor(nIndex));
-            bool bSuccess = SetPieItem(nIndex, value, title, bshPie);
-            return bSuccess;
+            return SetPieItem(nIndex, value, title, new SolidBrush(ColorCreate.GetColor(nIndex)));
         }
         public bool SetPieItem(int nIndex, float value, string title, Color clrPie)
         {
@@ -138,8 +135,6 @@ namespace PelmeNia
             PieItem item;
             for (int i = 0; i < nCount; i++)
             {
-                item = new PieItem();
-                // This points item at the stored entry, so changing fAngle updates the pie itself.
                 item = m_Pies[i];
                 item.fAngle = (360 * item.fValue) / m_fTotal;
             }
@@ -219,16 +214,12 @@ namespace PelmeNia
 
             int nCount = m_Pies.Length;
 
-            StringFormat sf = new StringFormat();
-            sf.LineAlignment = StringAlignment.Center;
             for (int i = 0; i < nCount; i++)
             {
                 item = m_Pies[i];
                 item.Draw(ref g, m_rcEillpse, font, bsh, start, pen);
                 start += item.fAngle;
             }
-
-            sf.Dispose();
 
         }
 

@@ -64,8 +64,6 @@ namespace PelmeNia
         {
             pPieCharts.Clear();
 
-            int nStart = 0;
-
             // The titles array is only sized here; its length gives the series count.
             m_strValueTitle = new string[pData.Length];
             m_bshValues = new Brush[pData.Length];
@@ -84,12 +82,11 @@ namespace PelmeNia
                 for (int j = 0; j < pData.Length; j++)
                 {
                     data = pData[j];
-                    chart.SetPieItem(j, data.GetValue(nStart), data.GetTitle(), m_bshValues[j]);
+                    chart.SetPieItem(j, data.GetValue(i), data.GetTitle(), m_bshValues[j]);
                 }
 
                 chart.FinishPie();
                 pPieCharts.Add(chart);
-                nStart++;   
             }
         }
 

@@ -256,7 +256,6 @@ namespace PelmeNia
             p.pillarWidth=m_fXEdge = f / (m_param.valueCount + 1);
             Pillar pillar;
 
-            float cur = m_ptOrigin.X + m_fXEdge;
             int i, j;
             for (i = 0; i < n; i++)
             {
@@ -274,7 +273,6 @@ namespace PelmeNia
                         pillar.fHeight[j] = Math.Abs(pillar.fValues[j] - m_param.origin[0]) * m_fYDrawStep / m_fStep[0];
                     }
                 }
-                cur += p.pillarWidth * m_param.valueCount + m_fXEdge;
             }
             // The secondary Y axis sits 20 pixels to the right of the last pillar slot.
             m_ptYEnd2.X = m_ptOrigin.X + p.pillarWidth * (m_param.valueCount + 1) * n + 20;
@@ -304,8 +302,7 @@ namespace PelmeNia
             {
                 pillar = m_pillarValue[i];
                 pillar.Draw(ref g, param, curX);
-				// The step must match the one used in ChangeDrawSize, or bars drift away from
-				// their slots.
+				// One slot a pillar, as ChangeDrawSize lays them out: the bars and one gap.
 				curX+=param.pillarWidth*ValueCount+m_fXEdge;
             }
         }
