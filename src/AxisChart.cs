@@ -12,7 +12,7 @@ namespace PelmeNia
         /// Valid axis indexes are 0 and 1 only; isValidY rejects 2, so the YCount setter can never
         /// set it to 2.
         /// </summary>
-        private int m_nYCount = 2;
+        private int m_nYCount = MAX_Y;
         public int YCount
         {
             get { return m_nYCount; }
@@ -190,8 +190,8 @@ namespace PelmeNia
 
         public string m_valueFormat = "0.##";
         
-        protected int[] m_nLevelUp = new int[2] ;
-        protected int[] m_nLevelDown = new int[2];
+        protected int[] m_nLevelUp = new int[MAX_Y];
+        protected int[] m_nLevelDown = new int[MAX_Y];
 
         protected float[] m_fMax = new float[MAX_Y];
         protected float[] m_fMin = new float[MAX_Y];
