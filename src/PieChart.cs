@@ -14,9 +14,9 @@ namespace PelmeNia
         {
             this.strTitle = strTitle;
         }
-        public void ChangeDrawSize(Rectangle rcDraw1)
+        public void ChangeDrawSize(Rectangle rcDraw)
         {
-            m_rcDraw = rcDraw1;
+            m_rcDraw = rcDraw;
             // The bottom TEXT_HEIGHT pixels are kept for the title below the pie.
             m_rcDraw.Height -= TEXT_HEIGHT;
 
@@ -28,9 +28,9 @@ namespace PelmeNia
             int nRad = Math.Min(m_rcDraw.Height, m_rcDraw.Width) / 2;
             PointF pt = new PointF(m_rcDraw.Left + m_rcDraw.Width / 2,
                                      m_rcDraw.Top + m_rcDraw.Height / 2);
-            m_rcEillpse.X = (int)pt.X - nRad;
-            m_rcEillpse.Y = (int)pt.Y - nRad;
-            m_rcEillpse.Height = m_rcEillpse.Width = 2 * nRad;
+            m_rcEllipse.X = (int)pt.X - nRad;
+            m_rcEllipse.Y = (int)pt.Y - nRad;
+            m_rcEllipse.Height = m_rcEllipse.Width = 2 * nRad;
             int nRad1 = (int)(nRad * 0.6);
             int nRad2 = (int)(nRad * 1.1);
 
@@ -178,7 +178,7 @@ namespace PelmeNia
         {
 
             float start = 0;
-            g.DrawEllipse(p.pen, m_rcEillpse);
+            g.DrawEllipse(p.pen, m_rcEllipse);
 
             PieItem item;
 
@@ -189,14 +189,14 @@ namespace PelmeNia
             for (int i = 0; i < nCount; i++)
             {
                 item = m_Pies[i];
-                item.Draw(ref g, m_rcEillpse, p, start);
+                item.Draw(ref g, m_rcEllipse, p, start);
                 start += item.fAngle;
             }
 
     
             Rectangle rc = m_rcDraw;
             // Title sits directly under the circle, not under m_rcDraw.
-            rc.Y = m_rcEillpse.Bottom;
+            rc.Y = m_rcEllipse.Bottom;
             rc.Height = TEXT_HEIGHT;
             sf.Alignment = StringAlignment.Center;
             g.DrawString(strTitle, p.fontText, p.bshText, rc, sf);
@@ -208,7 +208,7 @@ namespace PelmeNia
         public void DrawChart(ref Graphics g, Font font, Pen pen, Brush bsh)
         {
             float start = 0;
-            g.DrawEllipse(Pens.Black, m_rcEillpse);
+            g.DrawEllipse(Pens.Black, m_rcEllipse);
 
             PieItem item;
 
@@ -217,7 +217,7 @@ namespace PelmeNia
             for (int i = 0; i < nCount; i++)
             {
                 item = m_Pies[i];
-                item.Draw(ref g, m_rcEillpse, font, bsh, start, pen);
+                item.Draw(ref g, m_rcEllipse, font, bsh, start, pen);
                 start += item.fAngle;
             }
 
@@ -225,6 +225,6 @@ namespace PelmeNia
 
         string strTitle;
         Rectangle m_rcDraw;
-        Rectangle m_rcEillpse;
+        Rectangle m_rcEllipse;
     }
 }

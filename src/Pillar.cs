@@ -20,7 +20,7 @@ namespace PelmeNia
 		public void Draw(ref Graphics g,PillarParam param,float fCurX)
 		{
 			float fPillarWidth = param.pillarWidth;
-			float fHeight1, yNow;
+			float fOrigin, yNow;
 			float fXCur=fCurX;
             StringFormat sf = new StringFormat();
             sf.LineAlignment = StringAlignment.Far;
@@ -31,15 +31,15 @@ namespace PelmeNia
 				{
 					if(param.userY[i])
 					{
-						fHeight1=param.origin[1];
+						fOrigin=param.origin[1];
 					}
 					else
 					{
-						fHeight1=param.origin[0];
+						fOrigin=param.origin[0];
 					}
 					// A value under its axis origin hangs down from the axis line; otherwise the
 					// bar rises from it.
-					if(fValues[i]<fHeight1)
+					if(fValues[i]<fOrigin)
 					{
 						yNow=param.yOrigin;
 					}

@@ -225,14 +225,14 @@ namespace PelmeNia
         /// <summary>
         /// 改变绘图区域大小
         /// </summary>
-        /// <param name="rcDraw1">区域</param>
-        public override void ChangeDrawSize(System.Drawing.Rectangle rcDraw1)
+        /// <param name="rcDraw">区域</param>
+        public override void ChangeDrawSize(System.Drawing.Rectangle rcDraw)
         {
             if (m_pillarValue == null)
             {
                 return;
             }
-            m_rcDraw = rcDraw1;
+            m_rcDraw = rcDraw;
             // Keeps 40 pixels at the bottom free for the rotated category labels.
             m_rcDraw.Height -= 40;
             if (m_param.valueCount == 0)
