@@ -142,8 +142,7 @@ namespace PelmeNia
 						nyIndex=0;
 					}
 					fResult=Math.Abs(m_fValues[j][i]-m_param.origin[nyIndex])*fStep/m_fStep[nyIndex];
-					// The value is compared with the origin chosen by the axis index, origin[0] or
-					// origin[1], not with the origin of series j.
+					// The value is compared with the origin of its axis, origin[0] or origin[1].
 					if(m_fValues[j][i]<m_param.origin[nyIndex])
 					{
 						m_ptItems[j][i].Y = m_ptOrigin.Y+fResult;
