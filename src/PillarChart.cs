@@ -302,7 +302,7 @@ namespace PelmeNia
             {
                 pillar = m_pillarValue[i];
                 pillar.Draw(ref g, param, curX);
-				// One slot a pillar, as ChangeDrawSize lays them out: the bars and one gap.
+				// Each pillar takes one slot, as ChangeDrawSize lays them out: its bars and one gap.
 				curX+=param.pillarWidth*ValueCount+m_fXEdge;
             }
         }
